@@ -20,6 +20,13 @@ public class BaseItem
 	{
 	}
 
+	public BaseItem(string id, string baseName, string imageName)
+	{
+		this.id = id;
+		this.baseName = baseName;
+		this.imageName = imageName;
+	}
+
 	public BaseItem(string id, string baseName, string imageName, bool isLocked, int price)
 	{
 		this.id = id;
