@@ -357,7 +357,7 @@ namespace UnityEngine
 				if (pair.Key is Component from && !(from is Transform))
 					for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
 						foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-							if ((f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField)))
+							if ((f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute))) || f.IsDefined(typeof(SerializeField)))
 								f.SetValue(pair.Value, Remap(f.GetValue(from)));
 
 			copy.transform.position = position ?? source.transform.position;
