@@ -172,7 +172,7 @@ public class LastSceneView : MonoBehaviour
             textComesInn();
             // Counts through indices 0 to 9, then wraps to 0. bgImages must hold at least 10
             // sprites.
-            if (count <= 8)
+            if (count <= 9)
             {
                 bg.sprite = bgImages[count];
                 count++;
