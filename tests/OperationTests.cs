@@ -147,6 +147,7 @@ public class OperationTests : GameTest
 		Wait(2.3f);
 		Assert.True(Shown("operationTheatre"));
 		Assert.True(Shown("light"));
+		Assert.False(Tap("next"));
 		Assert.False(Heard("sound wow"));
 		Assert.Equal(3, Level(1));
 		Wait(2.1f);
@@ -231,7 +232,9 @@ public class OperationTests : GameTest
 		Assert.Equal("lipsSprites0", SpriteOf("mouth"));
 		Assert.Equal(2, Count("play babyCry"));
 
-		// The blood drop: the scope zooms in to the germs.
+		// The blood drop: the scope zooms in to the germs, which can't be hit before.
+		Assert.False(Tap("germ1"));
+		Assert.False(Tap("germBackground"));
 		Assert.True(Tap("blood"));
 		Assert.False(Shown("bandagePoint"));
 		Assert.False(Tap("blood"));

@@ -262,7 +262,7 @@ file static class Layout
 		foreach (FieldInfo f in view.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 		{
 			object value = f.GetValue(view);
-			IEnumerable points = value as RectTransform != null ? new[] { value } : value as IEnumerable<RectTransform>;
+			IEnumerable points = value is RectTransform ? new[] { value } : value as IEnumerable<RectTransform>;
 			if (points == null)
 				continue;
 			foreach (RectTransform point in points)

@@ -26,7 +26,19 @@ namespace UnityEngine
 			=> Engine.Objects().FirstOrDefault(go => go.name == name && go.activeInHierarchy && !go.dying);
 
 		public static IEnumerable<string> Tappable()
-			=> Engine.Objects().Where(go => go.activeInHierarchy && go.GetComponent<Button>() is Button b && b.enabled).Select(go => go.name);
+			=> Engine.Objects().Where(go => Shown(go) && go.GetComponent<Button>() is Button b && b.enabled).Select(go => go.name);
+
+		/// <summary>
+		/// Active in the hierarchy and not shrunk to nothing: a part whose own or a parent's scale is
+		/// zero covers no screen, so Unity's raycasts and so taps miss it.
+		/// </summary>
+		static bool Shown(GameObject go)
+		{
+			for (Transform t = go.transform; t != null; t = t.parent)
+				if (t.localScale.x == 0f || t.localScale.y == 0f)
+					return false;
+			return go.activeInHierarchy;
+		}
 
 		public static IEnumerable<string> Draggable()
 			=> Engine.Objects().Where(go => go.activeInHierarchy && Handlers<IBeginDragHandler>(go).Any()).Select(go => go.name);
@@ -34,7 +46,7 @@ namespace UnityEngine
 		static IEnumerable<T> Handlers<T>(GameObject go)
 			=> go.components.Where(c => c is T && c is Behaviour b && b.enabled && !b.destroyed && go.activeInHierarchy).Cast<T>().ToList();
 
-		/// <summary>A tap: onClick runs only when the button is active in the hierarchy and enabled.</summary>
+		/// <summary>A tap: onClick runs only when the button is shown (active, not shrunk to nothing) and enabled.</summary>
 		public static bool Tap(GameObject go)
 		{
 			bool clicked = false;
@@ -42,7 +54,7 @@ namespace UnityEngine
 			Engine.Step(() =>
 			{
 				Button b = go.GetComponent<Button>();
-				if (b && b.enabled && go.activeInHierarchy)
+				if (b && b.enabled && Shown(go))
 				{
 					clicked = true;
 					b.onClick.Invoke();
