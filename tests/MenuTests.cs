@@ -92,4 +92,29 @@ public class MenuTests : GameTest
 		Wait(0.5f);
 		Assert.True(Tap("character3"));
 	}
+
+	[Fact]
+	public void BackShowsTheScreenTheTableNamesButNotWhilePaused()
+	{
+		var table = new[] { (GameScene.CHARACTERSELECTION, GameScene.MAINMENU), (GameScene.MOMMYCARE, GameScene.CHARACTERSELECTION),
+			(GameScene.MOMMYCHECKUP, GameScene.MOMMYCARE), (GameScene.SURGERY, GameScene.MOMMYCHECKUP), (GameScene.BABYCARE, GameScene.SURGERY),
+			(GameScene.BABYDRESSUP, GameScene.BABYCARE), (GameScene.WORLDTOUR, GameScene.CHARACTERSELECTION) };
+		foreach (var (from, to) in table)
+		{
+			NavigationManager.instance.ReplaceScene(from);
+			Wait(0.5f);
+			GameManager.instance.isGamePaused = true;
+			Host.Back();
+			Assert.Equal(from.ToString(), Boot.Screen);
+			GameManager.instance.isGamePaused = false;
+			Host.Back();
+			Assert.Equal(to.ToString(), Boot.Screen);
+		}
+		NavigationManager.instance.ReplaceScene(GameScene.MAINMENU);
+		Wait(0.5f);
+		Host.Back();
+		Wait(1f);
+		Assert.Equal("MAINMENU", Boot.Screen);
+		Assert.True(Part("quitPopup").transform.localScale == Vector3.one);
+	}
 }
