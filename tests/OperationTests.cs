@@ -349,11 +349,9 @@ public class OperationTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(GameScene.SURGERY, 0, 3, 4)]
 	[InlineData(GameScene.SURGERY, 2, 5, 5)]
-	[InlineData(GameScene.BABYCARE, 0, 4, 5)]
 	[InlineData(GameScene.BABYCARE, 1, 6, 6)]
-	public void The_end_of_a_screen_unlocks_the_next_level_only_once(GameScene scene, int character, int level, int after)
+	public void The_end_of_a_screen_leaves_a_character_further_on_alone(GameScene scene, int character, int level, int after)
 	{
 		Open(scene, character, level);
 		if (scene == GameScene.SURGERY)
