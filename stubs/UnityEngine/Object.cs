@@ -148,8 +148,6 @@ namespace UnityEngine
 					Engine.Refresh(gameObject);
 			}
 		}
-
-		public bool isActiveAndEnabled => onEnableSent;
 	}
 
 	public class MonoBehaviour : Behaviour

@@ -2,12 +2,9 @@
 // members the scripts call, plus the persistent listeners that the Inspector would have wired.
 using System;
 using System.Collections.Generic;
-using UnityEngine.EventSystems;
 
 namespace UnityEngine.Events
 {
-	public delegate void UnityAction();
-
 	/// <summary>
 	/// A persistent listener calls a named method (with an optional argument) on a target object, as
 	/// wired in the Inspector; copies of an object tree point their listeners at the copied targets.
@@ -37,25 +34,21 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.EventSystems
 {
-	public class UIBehaviour : MonoBehaviour { }
-
 	public class PointerEventData
 	{
 		public Vector2 position;
 	}
 
-	public interface IEventSystemHandler { }
+	public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
 
-	public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
+	public interface IDragHandler { void OnDrag(PointerEventData eventData); }
 
-	public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-
-	public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+	public interface IEndDragHandler { void OnEndDrag(PointerEventData eventData); }
 }
 
 namespace UnityEngine.UI
 {
-	public class Graphic : UIBehaviour
+	public class Graphic : MonoBehaviour
 	{
 		public Color color = Color.white;
 	}
@@ -73,9 +66,7 @@ namespace UnityEngine.UI
 		public string text;
 	}
 
-	public class Selectable : UIBehaviour { }
-
-	public class Button : Selectable
+	public class Button : MonoBehaviour
 	{
 		public class ButtonClickedEvent : Events.UnityEvent { }
 
