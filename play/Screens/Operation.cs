@@ -18,14 +18,7 @@ public static partial class Screens
 		GameObject root = view.gameObject;
 
 		// The tray waits off screen and slides in; the points are where tools go and come back to.
-		view.trayStartPoint.gameObject.At(0f, -700f);
-		view.trayEndPoint.gameObject.At(0f, -400f);
-		view.tray.At(0f, -700f);
-		view.progressBarStartPoint.gameObject.At(-700f, 300f);
-		view.progressBarEndPoint.gameObject.At(-400f, 300f);
-		view.progressBar.At(-700f, 300f);
-		view.progressBarFillValue.fillAmount = 0f;
-		Under(view.progressBar, view.progressBarFillValue.gameObject);
+		TrayAndBar(view.tray, view.trayStartPoint, view.trayEndPoint, view.progressBar, view.progressBarStartPoint, view.progressBarEndPoint, view.progressBarFillValue);
 
 		// The background holds the mother's belly, with everything drawn or placed on it, the hands
 		// and the baby that come in after the zoom.
@@ -156,14 +149,7 @@ public static partial class Screens
 			("stitchingColliders", 4));
 		GameObject root = view.gameObject;
 
-		view.trayStartPoint.gameObject.At(0f, -700f);
-		view.trayEndPoint.gameObject.At(0f, -400f);
-		view.tray.At(0f, -700f);
-		view.progressBarStartPoint.gameObject.At(-700f, 300f);
-		view.progressBarEndPoint.gameObject.At(-400f, 300f);
-		view.progressBar.At(-700f, 300f);
-		view.progressBarFillValue.fillAmount = 0f;
-		Under(view.progressBar, view.progressBarFillValue.gameObject);
+		TrayAndBar(view.tray, view.trayStartPoint, view.trayEndPoint, view.progressBar, view.progressBarStartPoint, view.progressBarEndPoint, view.progressBarFillValue);
 
 		// The belly: child 0 the open wound, child 1 the stitches that show once it closes, then the
 		// four stitch points, of which only the first takes the stitcher at first.
@@ -253,6 +239,19 @@ file static class Layout
 	{
 		foreach (GameObject part in parts)
 			part.transform.SetParent(parent.transform, false);
+	}
+
+	/// <summary>The tray off screen below and the empty progress bar off screen left, each with the points it slides between.</summary>
+	public static void TrayAndBar(GameObject tray, RectTransform trayStart, RectTransform trayEnd, GameObject bar, RectTransform barStart, RectTransform barEnd, Image fill)
+	{
+		trayStart.gameObject.At(0f, -700f);
+		trayEnd.gameObject.At(0f, -400f);
+		tray.At(0f, -700f);
+		barStart.gameObject.At(-700f, 300f);
+		barEnd.gameObject.At(-400f, 300f);
+		bar.At(-700f, 300f);
+		fill.fillAmount = 0f;
+		Under(bar, fill.gameObject);
 	}
 
 	/// <summary>Sets every point of the view that is still at its parent's place apart from the others, so moves show.</summary>
