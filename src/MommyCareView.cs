@@ -485,7 +485,7 @@ public class MommyCareView : MonoBehaviour
             yield return new WaitForSeconds(0.05f);
             StartCoroutine(FadeOutAction(img));
         }
-        else if (img.color.a < 0)
+        else if (img.color.a <= 0)
         {
             blackScreen.gameObject.SetActive(false);
             StopCoroutine(FadeOutAction(img));

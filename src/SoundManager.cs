@@ -570,10 +570,8 @@ public class SoundManager : MonoBehaviour
 				babyCry.Play();
 			}
 		}
-		else
+		else if ((bool)babyCry)
 		{
-			// Also reached when enable is true but the source is unassigned, so Stop is called on
-			// a missing source in that case.
 			babyCry.Stop();
 		}
 	}
@@ -587,7 +585,7 @@ public class SoundManager : MonoBehaviour
 				heartBeat.Play();
 			}
 		}
-		else
+		else if ((bool)heartBeat)
 		{
 			heartBeat.Stop();
 		}
@@ -602,7 +600,7 @@ public class SoundManager : MonoBehaviour
 				shower.Play();
 			}
 		}
-		else
+		else if ((bool)shower)
 		{
 			shower.Stop();
 		}
@@ -617,7 +615,7 @@ public class SoundManager : MonoBehaviour
 				rubbing.Play();
 			}
 		}
-		else
+		else if ((bool)rubbing)
 		{
 			rubbing.Stop();
 		}
@@ -632,7 +630,7 @@ public class SoundManager : MonoBehaviour
 				electricitySound.Play();
 			}
 		}
-		else
+		else if ((bool)electricitySound)
 		{
 			electricitySound.Stop();
 		}
@@ -647,7 +645,7 @@ public class SoundManager : MonoBehaviour
 				robotWalkBlue.Play();
 			}
 		}
-		else
+		else if ((bool)robotWalkBlue)
 		{
 			robotWalkBlue.Stop();
 		}
@@ -662,7 +660,7 @@ public class SoundManager : MonoBehaviour
 				robotWalkRed.Play();
 			}
 		}
-		else
+		else if ((bool)robotWalkRed)
 		{
 			robotWalkRed.Stop();
 		}

@@ -85,7 +85,8 @@ public class MommyTests : GameTest
 
 	/// <summary>
 	/// The pair rule from either end of each pair (the screen is reopened until each end has come first three times),
-	/// either food of a pair answering its request, and a mother already further on keeping her level.
+	/// either food of a pair answering its request, an overlay already transparent going at once, and a mother already
+	/// further on keeping her level.
 	/// </summary>
 	[Fact]
 	public void MommyCarePairsAndReplay()
@@ -93,12 +94,14 @@ public class MommyTests : GameTest
 		string[] partner = { "apple", "banana", "cherry3", "cherry2", "strawberry5", "strawberry4", "orangeJuice", "strawberryJuice" };
 		List<string> firsts = new List<string>();
 		MommyCareView view = null;
+		NavigationManager.instance.mommyCare.GetComponent<MommyCareView>().blackScreen.color = new Color(0f, 0f, 0f, 0f);
 		for (int run = 0; Foods.Skip(2).Take(4).Any(f => firsts.Count(x => x == f) < 3); run++)
 		{
 			Assert.True(run < 30, "a pair was always asked from the same end");
 			Open(GameScene.MOMMYCARE, 0, 4);
 			Wait(0.5f);
 			view = View<MommyCareView>();
+			Assert.False(view.blackScreen.gameObject.activeSelf);
 			List<string> asked = Feed(view, food => partner[Array.IndexOf(Foods, food)]);
 			firsts.Add(asked.First(f => f.StartsWith("cherry")));
 			firsts.Add(asked.First(f => f.StartsWith("strawberry") && !f.EndsWith("Juice")));

@@ -21,6 +21,9 @@ public class RulesTests : GameTest
 		s.PlayBabyCryLoop(true);
 		s.PlayBabyCryLoop(true);
 		Assert.Equal(new[] { "play babyCry" }, Since(from));
+		s.heartBeat = null;
+		s.PlayHeartBeatLoop(true);
+		s.PlayHeartBeatLoop(false);
 
 		s.PlayBackgroundMusic();
 		s.PlayDressUpMusic();
