@@ -45,7 +45,7 @@ public class MainView : MonoBehaviour
         }
     }
 
-    void Destroy()
+    void OnDestroy()
     {
         iTween.Stop();
     }

@@ -235,7 +235,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>OnDisable now; the object (with its children) or component is removed at the end of the frame.</summary>
+		/// <summary>OnDisable now; the object (with its children, after their OnDestroy) or component is removed at the end of the frame.</summary>
 		internal static void Destroy(Object obj, float t)
 		{
 			if (!obj || obj.dying)
@@ -275,13 +275,25 @@ namespace UnityEngine
 				MarkDestroyed(child.gameObject);
 		}
 
+		static void SendOnDestroy(GameObject go)
+		{
+			foreach (Component c in go.components.ToArray())
+				if (c is Behaviour b && b.awoken)
+					Call(b, "OnDestroy");
+			foreach (Transform child in go.transform.children.ToArray())
+				SendOnDestroy(child.gameObject);
+		}
+
 		static void EndFrame()
 		{
-			foreach (Object obj in dying.ToArray())
+			while (dying.Count > 0)
 			{
+				Object obj = dying[0];
+				dying.RemoveAt(0);
 				if (obj is GameObject go)
 				{
 					go.transform.Adopt(null);
+					SendOnDestroy(go);
 					MarkDestroyed(go);
 				}
 				else if (obj is Component c)
@@ -290,7 +302,6 @@ namespace UnityEngine
 					c.gameObject.components.Remove(c);
 				}
 			}
-			dying.Clear();
 			objects.RemoveAll(go => go.destroyed);
 			Input.keysDown.Clear();
 			Input.touches = new Touch[0];
