@@ -101,7 +101,7 @@ public class NavigationManager : MonoBehaviour {
 	/// throws.
 	/// </summary>
 	GameObject GetGameSceneInstance(GameObject prefab){
-		GameObject gameScene = (GameObject)Instantiate (prefab);
+		GameObject gameScene = Instantiate (prefab);
 		// Replaces the "(Clone)" suffix that Instantiate adds with the prefab's own name.
 		gameScene.name = prefab.name;
 		gameScene.GetComponent<Canvas> ().worldCamera = Camera.main;

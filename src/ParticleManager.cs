@@ -36,19 +36,19 @@ public class ParticleManager : MonoBehaviour {
 
 		switch (id) {
 		case "sparkle":
-			GameObject sparkleParticle = (GameObject)Instantiate (sparkle, pos, Quaternion.identity);
+			GameObject sparkleParticle = Instantiate (sparkle, pos, Quaternion.identity);
 			Destroy (sparkleParticle, 2f);
 			break;
 		case "pinkSparkle":
-			GameObject pinkSparkleParticle = (GameObject)Instantiate (pinkSparkle, pos, Quaternion.identity);
+			GameObject pinkSparkleParticle = Instantiate (pinkSparkle, pos, Quaternion.identity);
 			Destroy (pinkSparkleParticle, 2f);
 			break;
 		case "levelComplete":
-			GameObject levelCompleteParticle = (GameObject)Instantiate (levelComplete, pos, Quaternion.identity);
+			GameObject levelCompleteParticle = Instantiate (levelComplete, pos, Quaternion.identity);
 			Destroy (levelCompleteParticle, 2f);
 			break;
 		case "smoke":
-			GameObject smokeParticle = (GameObject)Instantiate (smoke, pos, Quaternion.identity);
+			GameObject smokeParticle = Instantiate (smoke, pos, Quaternion.identity);
 			Destroy (smokeParticle, 0.3f);
 			break;
 		}
@@ -60,7 +60,7 @@ public class ParticleManager : MonoBehaviour {
 	/// </summary>
 	public GameObject GenerateHitParticles(RectTransform particlePosition) {
 		Vector3 pos = particlePosition.transform.position;
-		GameObject hitItSparkleParticle =  (GameObject)Instantiate (hitItSparkle, pos, Quaternion.identity);
+		GameObject hitItSparkleParticle =  Instantiate (hitItSparkle, pos, Quaternion.identity);
 		Destroy (hitItSparkleParticle, 1f);
 		return hitItSparkleParticle;
 	}

@@ -69,7 +69,7 @@ public class ShowAdmobMethods : MonoBehaviour
 		}
 		else if (this != _instance)
 		{
-			Object.Destroy(base.gameObject);
+			Object.Destroy(gameObject);
 		}
 	}
 

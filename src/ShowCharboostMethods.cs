@@ -31,7 +31,7 @@ public class ShowCharboostMethods : MonoBehaviour
 		}
 		else if (this != _instance)
 		{
-			Object.Destroy(base.gameObject);
+			Object.Destroy(gameObject);
 		}
 	}
 

@@ -148,7 +148,7 @@ public class SoundManager : MonoBehaviour
 		}
 		else if (this != _instance)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 
@@ -179,267 +179,267 @@ public class SoundManager : MonoBehaviour
 	/// </summary>
 	public void PlayButtonClickSound()
 	{
-		if ((bool)buttonClick)
+		if (buttonClick)
 		{
 			// PlayOneShot layers clips on one source, so quick repeated taps overlap rather than
 			// cut each other off.
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(buttonClick);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(buttonClick);
 		}
 	}
 
 	public void PlayEatingSound()
 	{
-		if ((bool)eating)
+		if (eating)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(eating);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(eating);
 		}
 	}
 
 	public void PlayDrinkSound()
 	{
-		if ((bool)drink)
+		if (drink)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(drink);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(drink);
 		}
 	}
 
 	public void PlaySparkleSound()
 	{
-		if ((bool)sparkle)
+		if (sparkle)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(sparkle);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(sparkle);
 		}
 	}
 
 	public void PlayBabySmileMusic()
 	{
-		if ((bool)babySmile)
+		if (babySmile)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(babySmile);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(babySmile);
 		}
 	}
 
 	public void PlayInjectionMusic()
 	{
-		if ((bool)injectionPush)
+		if (injectionPush)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(injectionPush);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(injectionPush);
 		}
 	}
 
 	public void PlayNebulizerMusic()
 	{
-		if ((bool)nebulizer)
+		if (nebulizer)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(nebulizer);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(nebulizer);
 		}
 	}
 
 	public void PlayScissorSound()
 	{
-		if ((bool)scissor)
+		if (scissor)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(scissor);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(scissor);
 		}
 	}
 
 	public void PlayToolMoveSound()
 	{
-		if ((bool)toolMove)
+		if (toolMove)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(toolMove);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(toolMove);
 		}
 	}
 
 	public void PlayOuchSound()
 	{
-		if ((bool)ouch)
+		if (ouch)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(ouch);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(ouch);
 		}
 	}
 
 	public void PlayLaserSound()
 	{
-		if ((bool)laser)
+		if (laser)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(laser);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(laser);
 		}
 	}
 
 	public void PlayDipSound()
 	{
-		if ((bool)dipSound)
+		if (dipSound)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(dipSound);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(dipSound);
 		}
 	}
 
 	public void PlaySuckingSound()
 	{
-		if ((bool)sucking)
+		if (sucking)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(sucking);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(sucking);
 		}
 	}
 
 	public void PlayThermometerSound()
 	{
-		if ((bool)thermometer)
+		if (thermometer)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(thermometer);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(thermometer);
 		}
 	}
 
 	public void PlayECGSound()
 	{
-		if ((bool)ecgSound)
+		if (ecgSound)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(ecgSound);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(ecgSound);
 		}
 	}
 
 	public void PlayWrongSeaCreatureSound()
 	{
-		if ((bool)wrongSeaCreature)
+		if (wrongSeaCreature)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(wrongSeaCreature);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(wrongSeaCreature);
 		}
 	}
 
 	public void PlayRightLightSound()
 	{
-		if ((bool)rightLight)
+		if (rightLight)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(rightLight);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(rightLight);
 		}
 	}
 
 	public void PlayRightDonutSound()
 	{
-		if ((bool)rightDonut)
+		if (rightDonut)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(rightDonut);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(rightDonut);
 		}
 	}
 
 	public void PlayGreatJobSound()
 	{
-		if ((bool)greatJob)
+		if (greatJob)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(greatJob);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(greatJob);
 		}
 	}
 
 	public void PlayElectricSound()
 	{
-		if ((bool)electricity)
+		if (electricity)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(electricity);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(electricity);
 		}
 	}
 
 	public void PlayCarCrashSound()
 	{
-		if ((bool)carCrashSound)
+		if (carCrashSound)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(carCrashSound);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(carCrashSound);
 		}
 	}
 
 	public void PlayGermKillSound()
 	{
-		if ((bool)germKill)
+		if (germKill)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(germKill);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(germKill);
 		}
 	}
 
 	public void PlayCoinsSound()
 	{
-		if ((bool)coins)
+		if (coins)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(coins);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(coins);
 		}
 	}
 
 	public void PlayTimeSound()
 	{
-		if ((bool)time)
+		if (time)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(time);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(time);
 		}
 	}
 
 	public void PlayBombSound()
 	{
-		if ((bool)bomb)
+		if (bomb)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(bomb);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(bomb);
 		}
 	}
 
 	public void PlayBatHitSound()
 	{
-		if ((bool)batHit)
+		if (batHit)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(batHit);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(batHit);
 		}
 	}
 
 	public void PlayPathSound()
 	{
-		if ((bool)path)
+		if (path)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(path);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(path);
 		}
 	}
 
 	public void PlayShutterSound()
 	{
-		if ((bool)shutter)
+		if (shutter)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(shutter);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(shutter);
 		}
 	}
 
 	public void PlayWowSound()
 	{
-		if ((bool)wow)
+		if (wow)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(wow);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(wow);
 		}
 	}
 
 	public void PlayAmazingSound()
 	{
-		if ((bool)amazing)
+		if (amazing)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(amazing);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(amazing);
 		}
 	}
 
 	public void PlayAwsomeSound()
 	{
-		if ((bool)awesome)
+		if (awesome)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(awesome);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(awesome);
 		}
 	}
 
 	public void PlayFabolousSound()
 	{
-		if ((bool)fabulous)
+		if (fabulous)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(fabulous);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(fabulous);
 		}
 	}
 
 	public void PlayGreatSound()
 	{
-		if ((bool)great)
+		if (great)
 		{
-			base.gameObject.GetComponent<AudioSource>().PlayOneShot(great);
+			gameObject.GetComponent<AudioSource>().PlayOneShot(great);
 		}
 	}
 
@@ -451,21 +451,21 @@ public class SoundManager : MonoBehaviour
 		switch (Random.Range(1, 4))
 		{
 		case 1:
-			if ((bool)delicious)
+			if (delicious)
 			{
-				base.gameObject.GetComponent<AudioSource>().PlayOneShot(delicious);
+				gameObject.GetComponent<AudioSource>().PlayOneShot(delicious);
 			}
 			break;
 		case 2:
-			if ((bool)sweet)
+			if (sweet)
 			{
-				base.gameObject.GetComponent<AudioSource>().PlayOneShot(sweet);
+				gameObject.GetComponent<AudioSource>().PlayOneShot(sweet);
 			}
 			break;
 		case 3:
-			if ((bool)yummy)
+			if (yummy)
 			{
-				base.gameObject.GetComponent<AudioSource>().PlayOneShot(yummy);
+				gameObject.GetComponent<AudioSource>().PlayOneShot(yummy);
 			}
 			break;
 		}
@@ -480,33 +480,33 @@ public class SoundManager : MonoBehaviour
 		switch (id)
 		{
 		case 0:
-			if ((bool)amazing)
+			if (amazing)
 			{
-				base.gameObject.GetComponent<AudioSource>().PlayOneShot(amazing);
+				gameObject.GetComponent<AudioSource>().PlayOneShot(amazing);
 			}
 			break;
 		case 1:
-			if ((bool)awesome)
+			if (awesome)
 			{
-				base.gameObject.GetComponent<AudioSource>().PlayOneShot(awesome);
+				gameObject.GetComponent<AudioSource>().PlayOneShot(awesome);
 			}
 			break;
 		case 2:
-			if ((bool)fabulous)
+			if (fabulous)
 			{
-				base.gameObject.GetComponent<AudioSource>().PlayOneShot(fabulous);
+				gameObject.GetComponent<AudioSource>().PlayOneShot(fabulous);
 			}
 			break;
 		case 3:
-			if ((bool)great)
+			if (great)
 			{
-				base.gameObject.GetComponent<AudioSource>().PlayOneShot(great);
+				gameObject.GetComponent<AudioSource>().PlayOneShot(great);
 			}
 			break;
 		case 4:
-			if ((bool)wow)
+			if (wow)
 			{
-				base.gameObject.GetComponent<AudioSource>().PlayOneShot(wow);
+				gameObject.GetComponent<AudioSource>().PlayOneShot(wow);
 			}
 			break;
 		}
@@ -519,39 +519,39 @@ public class SoundManager : MonoBehaviour
 		switch (Random.Range(0, 6))
 		{
 		case 0:
-			if ((bool)germ1)
+			if (germ1)
 			{
-				base.gameObject.GetComponent<AudioSource>().PlayOneShot(germ1);
+				gameObject.GetComponent<AudioSource>().PlayOneShot(germ1);
 			}
 			break;
 		case 1:
-			if ((bool)germ2)
+			if (germ2)
 			{
-				base.gameObject.GetComponent<AudioSource>().PlayOneShot(germ2);
+				gameObject.GetComponent<AudioSource>().PlayOneShot(germ2);
 			}
 			break;
 		case 2:
-			if ((bool)germ3)
+			if (germ3)
 			{
-				base.gameObject.GetComponent<AudioSource>().PlayOneShot(germ3);
+				gameObject.GetComponent<AudioSource>().PlayOneShot(germ3);
 			}
 			break;
 		case 3:
-			if ((bool)germ4)
+			if (germ4)
 			{
-				base.gameObject.GetComponent<AudioSource>().PlayOneShot(germ4);
+				gameObject.GetComponent<AudioSource>().PlayOneShot(germ4);
 			}
 			break;
 		case 4:
-			if ((bool)germ5)
+			if (germ5)
 			{
-				base.gameObject.GetComponent<AudioSource>().PlayOneShot(germ5);
+				gameObject.GetComponent<AudioSource>().PlayOneShot(germ5);
 			}
 			break;
 		case 5:
-			if ((bool)germ6)
+			if (germ6)
 			{
-				base.gameObject.GetComponent<AudioSource>().PlayOneShot(germ6);
+				gameObject.GetComponent<AudioSource>().PlayOneShot(germ6);
 			}
 			break;
 		}
@@ -563,14 +563,14 @@ public class SoundManager : MonoBehaviour
 	/// </summary>
 	public void PlayBabyCryLoop(bool enable)
 	{
-		if ((bool)babyCry && enable)
+		if (babyCry && enable)
 		{
 			if (!babyCry.isPlaying)
 			{
 				babyCry.Play();
 			}
 		}
-		else if ((bool)babyCry)
+		else if (babyCry)
 		{
 			babyCry.Stop();
 		}
@@ -578,14 +578,14 @@ public class SoundManager : MonoBehaviour
 
 	public void PlayHeartBeatLoop(bool enable)
 	{
-		if ((bool)heartBeat && enable)
+		if (heartBeat && enable)
 		{
 			if (!heartBeat.isPlaying)
 			{
 				heartBeat.Play();
 			}
 		}
-		else if ((bool)heartBeat)
+		else if (heartBeat)
 		{
 			heartBeat.Stop();
 		}
@@ -593,14 +593,14 @@ public class SoundManager : MonoBehaviour
 
 	public void PlayShowerLoop(bool enable)
 	{
-		if ((bool)shower && enable)
+		if (shower && enable)
 		{
 			if (!shower.isPlaying)
 			{
 				shower.Play();
 			}
 		}
-		else if ((bool)shower)
+		else if (shower)
 		{
 			shower.Stop();
 		}
@@ -608,14 +608,14 @@ public class SoundManager : MonoBehaviour
 
 	public void PlayRubbingLoop(bool enable)
 	{
-		if ((bool)rubbing && enable)
+		if (rubbing && enable)
 		{
 			if (!rubbing.isPlaying)
 			{
 				rubbing.Play();
 			}
 		}
-		else if ((bool)rubbing)
+		else if (rubbing)
 		{
 			rubbing.Stop();
 		}
@@ -623,14 +623,14 @@ public class SoundManager : MonoBehaviour
 
 	public void PlayElectricitySoundLoop(bool enable)
 	{
-		if ((bool)electricitySound && enable)
+		if (electricitySound && enable)
 		{
 			if (!electricitySound.isPlaying)
 			{
 				electricitySound.Play();
 			}
 		}
-		else if ((bool)electricitySound)
+		else if (electricitySound)
 		{
 			electricitySound.Stop();
 		}
@@ -638,14 +638,14 @@ public class SoundManager : MonoBehaviour
 
 	public void PlayRobotWalkBlueLoop(bool enable)
 	{
-		if ((bool)robotWalkBlue && enable)
+		if (robotWalkBlue && enable)
 		{
 			if (!robotWalkBlue.isPlaying)
 			{
 				robotWalkBlue.Play();
 			}
 		}
-		else if ((bool)robotWalkBlue)
+		else if (robotWalkBlue)
 		{
 			robotWalkBlue.Stop();
 		}
@@ -653,14 +653,14 @@ public class SoundManager : MonoBehaviour
 
 	public void PlayRobotWalkRedLoop(bool enable)
 	{
-		if ((bool)robotWalkRed && enable)
+		if (robotWalkRed && enable)
 		{
 			if (!robotWalkRed.isPlaying)
 			{
 				robotWalkRed.Play();
 			}
 		}
-		else if ((bool)robotWalkRed)
+		else if (robotWalkRed)
 		{
 			robotWalkRed.Stop();
 		}
@@ -671,7 +671,7 @@ public class SoundManager : MonoBehaviour
 	/// </summary>
 	public void StopCurrentSound()
 	{
-		base.gameObject.GetComponent<AudioSource>().Stop();
+		gameObject.GetComponent<AudioSource>().Stop();
 	}
 
 	/// <summary>
