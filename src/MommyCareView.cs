@@ -287,7 +287,7 @@ public class MommyCareView : MonoBehaviour
 
     void PlayWowSound()
     {
-        SoundManager.instance.PlayRandomAmazingVoice(4);
+        SoundManager.instance.PlayAmazingVoice(4);
 
         // Progress moves from 1 to 2 only when it is exactly 1, so other stored values are left as
         // they are. characterSelected 3 or above unlocks nothing here.

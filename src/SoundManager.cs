@@ -472,10 +472,10 @@ public class SoundManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Despite the name, the caller picks the clip: 0 amazing, 1 awesome, 2 fabulous, 3 great, 4
-	/// wow; any other id plays nothing.
+	/// The caller picks the clip: 0 amazing, 1 awesome, 2 fabulous, 3 great, 4 wow;
+	/// any other id plays nothing.
 	/// </summary>
-	public void PlayRandomAmazingVoice(int id)
+	public void PlayAmazingVoice(int id)
 	{
 		switch (id)
 		{

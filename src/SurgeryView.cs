@@ -298,7 +298,7 @@ public class SurgeryView : MonoBehaviour {
 	void OperationTheatreLightOff()
 	{
 
-		SoundManager.instance.PlayRandomAmazingVoice (4);
+		SoundManager.instance.PlayAmazingVoice (4);
 		operationTheatre.transform.GetChild (0).gameObject.SetActive (false);
 
 		// The unlock only moves from 3 to 4, so replaying a character that is already further
