@@ -135,16 +135,16 @@ public class MommyCheckUpView : MonoBehaviour
     /// </summary>
     void ScaleAction(GameObject obj, float amount, float time, iTween.EaseType actionType, iTween.LoopType loopType, float delayTime = 0.0f, string onCompleteFunction = " ", int parameter = 0)
     {
-        Hashtable rotate = new Hashtable();
-        rotate.Add("scale", new Vector3(amount, amount, amount));
-        rotate.Add("time", time);
-        rotate.Add("easetype", actionType);
-        rotate.Add("looptype", loopType);
-        rotate.Add("delay", delayTime);
-        rotate.Add("oncomplete", onCompleteFunction);
-        rotate.Add("oncompletetarget", gameObject);
-        rotate.Add("oncompleteparams", parameter);
-        iTween.ScaleTo(obj, rotate);
+        Hashtable scale = new Hashtable();
+        scale.Add("scale", new Vector3(amount, amount, amount));
+        scale.Add("time", time);
+        scale.Add("easetype", actionType);
+        scale.Add("looptype", loopType);
+        scale.Add("delay", delayTime);
+        scale.Add("oncomplete", onCompleteFunction);
+        scale.Add("oncompletetarget", gameObject);
+        scale.Add("oncompleteparams", parameter);
+        iTween.ScaleTo(obj, scale);
     }
 
     /// <summary>
