@@ -29,7 +29,7 @@ public class BabyCareView : MonoBehaviour
 
 	void Start ()
 	{
-		GameManager.instance.currentScene = "BabyCare";
+		GameManager.instance.currentScene = GameUtils.BABY_CARE_SCENE;
 		listsCounter = 0;
 
 		// Setup is delayed slightly; the ad request follows 0.1 seconds after.

@@ -58,7 +58,7 @@ public class BabyDressUpView : MonoBehaviour
     {
         // Set before the delayed setup so anything reading the current scene during the first
         // frame already sees this level.
-        GameManager.instance.currentScene = "BabyDressUp";
+        GameManager.instance.currentScene = GameUtils.BABY_DRESSUP_SCENE;
         // Setup is delayed a tenth of a second, and the ad a further tenth, so the scene is in
         // place before the interstitial appears.
         Invoke("SetViewContents", 0.1f);

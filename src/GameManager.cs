@@ -89,7 +89,7 @@ public class GameManager : MonoBehaviour {
         // With multi-touch off, Unity reports only one touch at a time.
         Input.multiTouchEnabled = false;
         characterSelected = 0;
-        markerMod = "FirstDrag";
+        markerMod = GameUtils.MARKER_MODE_FIRSTDRAG;
         colliderNumber = -1;
 
         player = new Player();

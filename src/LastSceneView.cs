@@ -23,7 +23,7 @@ public class LastSceneView : MonoBehaviour
     void Start()
     {
         // This reuses the dress-up scene name rather than a name of its own.
-        GameManager.instance.currentScene = "BabyDressUp";
+        GameManager.instance.currentScene = GameUtils.BABY_DRESSUP_SCENE;
         Invoke("SetViewContents", 0.1f);
     }
 

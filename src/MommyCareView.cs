@@ -56,7 +56,7 @@ public class MommyCareView : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        GameManager.instance.currentScene = "MommyCare";
+        GameManager.instance.currentScene = GameUtils.MOMMY_CARE_SCENE;
         randomNumber = 0;
         // One slot per food or drink. A value of 1 marks it as already asked; slots only ever hold
         // 0 or 1.

@@ -23,7 +23,7 @@ public class MommyCheckUpView : MonoBehaviour
 
     void Start()
     {
-        GameManager.instance.currentScene = "MommyCheckUp";
+        GameManager.instance.currentScene = GameUtils.MOMMY_CHECKUP_SCENE;
         // The delay lets other objects finish their own Start before hair, fade and character data
         // are read from GameManager.
         Invoke("SetViewContents", 0.1f);
